@@ -1,0 +1,31 @@
+using AutoMapper;
+using renmeria.DLL.Entities;
+using renmeria.DLL.Models.API;
+using renmeria.DLL.Repositories;
+
+namespace renmeria.BLL.Services
+{
+    public interface ISelectOptionServcie
+    {
+        Task<List<SelectOptionResponse>> GetByColumnId(int columnId);
+        Task<long> Add(SelectOptionRequest request);
+        Task Delete(long id);
+    }
+
+    public class SelectOptionServcie : Service<SelectOption, SelectOptionRequest, SelectOptionResponse>, ISelectOptionServcie
+    {
+        private readonly ISelectOptionRepository _selectOptionRepository;
+
+        public SelectOptionServcie(ISelectOptionRepository selectOptionRepository, IMapper mapper) : base(selectOptionRepository, mapper)
+        {
+            _selectOptionRepository = selectOptionRepository;
+        }
+
+        public async Task<List<SelectOptionResponse>> GetByColumnId(int columnId) =>
+            _mapper.Map<List<SelectOptionResponse>>(await _selectOptionRepository.GetByColumnId(columnId));
+
+        public async Task<long> Add(SelectOptionRequest request) => (await Insert(request)).Id;
+
+        public Task Delete(long id) => _repository.Delete(id);
+    }
+}
