@@ -12,7 +12,7 @@ namespace renmeria.BLL.Services
         Task Update(ColumnRequest request);
     }
 
-    public class ColumnService : Service<Column, ColumnRequest, ColumnResponse>, IColumnService
+    public class ColumnService : Service<Column, ColumnRequest, ColumnResponse, IColumnRepository>, IColumnService
     {
         public ColumnService(IColumnRepository columnRepository, IMapper mapper) : base(columnRepository, mapper)
         {

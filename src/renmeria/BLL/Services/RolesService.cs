@@ -14,7 +14,7 @@ namespace renmeria.BLL.Services
         Task Delete(int id);
     }
 
-    public class RolesService : Service<Role, RoleRequest, RoleResponse>, IRolesService
+    public class RolesService : Service<Role, RoleRequest, RoleResponse, IRolesRepository>, IRolesService
     {
         public RolesService(IRolesRepository rolesRepository, IMapper mapper) : base(rolesRepository, mapper)
         {

@@ -12,17 +12,14 @@ namespace renmeria.BLL.Services
         Task Delete(long id);
     }
 
-    public class SelectOptionServcie : Service<SelectOption, SelectOptionRequest, SelectOptionResponse>, ISelectOptionServcie
+    public class SelectOptionServcie : Service<SelectOption, SelectOptionRequest, SelectOptionResponse, ISelectOptionRepository>, ISelectOptionServcie
     {
-        private readonly ISelectOptionRepository _selectOptionRepository;
-
         public SelectOptionServcie(ISelectOptionRepository selectOptionRepository, IMapper mapper) : base(selectOptionRepository, mapper)
         {
-            _selectOptionRepository = selectOptionRepository;
         }
 
         public async Task<List<SelectOptionResponse>> GetByColumnId(int columnId) =>
-            _mapper.Map<List<SelectOptionResponse>>(await _selectOptionRepository.GetByColumnId(columnId));
+            _mapper.Map<List<SelectOptionResponse>>(await _repository.GetByColumnId(columnId));
 
         public async Task<long> Add(SelectOptionRequest request) => (await Insert(request)).Id;
 

@@ -3,12 +3,12 @@ using renmeria.DLL.Repositories;
 
 namespace renmeria.BLL.Services
 {
-    public class Service<TEntity, TRequest, TResponse> where TEntity : class
+    public class Service<TEntity, TRequest, TResponse, TRepository> where TEntity : class where TRepository : IRepository<TEntity>
     {
-        protected readonly IRepository<TEntity> _repository;
+        protected readonly TRepository _repository;
         protected readonly IMapper _mapper;
 
-        public Service(IRepository<TEntity> repository, IMapper mapper)
+        public Service(TRepository repository, IMapper mapper)
         {
             _repository = repository;
             _mapper = mapper;

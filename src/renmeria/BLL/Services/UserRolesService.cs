@@ -15,19 +15,16 @@ namespace renmeria.BLL.Services
         Task Delete(long id);
     }
 
-    public class UserRolesService : Service<UserRole, UserRoleRequest, UserRoleResponse>, IUserRolesService
+    public class UserRolesService : Service<UserRole, UserRoleRequest, UserRoleResponse, IUserRolesRepository>, IUserRolesService
     {
-        private readonly IUserRolesRepository _userRolesRepository;
-
         public UserRolesService(IUserRolesRepository userRolesRepository, IMapper mapper) : base(userRolesRepository, mapper)
         {
-            _userRolesRepository = userRolesRepository;
         }
 
         public Task<UserRoleResponse> GetById(long id) => Get(id);
 
         public async Task<UserRoleResponse> GetByUserName(string userName) =>
-            _mapper.Map<UserRoleResponse>(await _userRolesRepository.GetByUserName(userName));
+            _mapper.Map<UserRoleResponse>(await _repository.GetByUserName(userName));
 
         public async Task<long> Add(UserRoleRequest request) => (await Insert(request)).Id;
 
